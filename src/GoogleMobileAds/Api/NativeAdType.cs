@@ -1,0 +1,13 @@
+namespace GoogleMobileAds.Api
+{
+    /// <summary>
+    /// An enumeration of all types of Native Ads native ads supported.
+    /// </summary>
+    public enum NativeAdType
+    {
+        /// <summary>
+        /// Represents custom format native ads. 
+        /// </summary>
+        CustomTemplate
+    }
+}

@@ -1,0 +1,19 @@
+using UnityEngine;
+
+namespace UnityStandardAssets.ImageEffects
+{
+	/// <summary>
+	/// The explicit values keep each lens flare style mapped to a fixed integer.
+	/// </summary>
+	public enum LensflareStyle34{
+		Ghosting = 0,
+		Anamorphic = 1,
+		Combined = 2,
+	}
+	
+	public enum TweakMode34 
+	{
+		Basic = 0,
+		Complex = 1,
+	}
+}
