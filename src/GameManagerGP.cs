@@ -113,6 +113,7 @@ public class GameManagerGP : MonoBehaviour
 				// MyTimer is the time in seconds for the fuel bar to drain from full, so a timer
 				// of 100 takes 0.01 fill off per second.
 				MyTimer = setTimer[i];
+				StartMissionText.text = objectiveTextStrings[i];
 				Levels[i].SetActive(true);
 
                 player.transform.position = StartingPositions[i].position;

@@ -15,6 +15,7 @@ public class PointsUpdation : MonoBehaviour
         {
             if (PlayerPrefs.GetInt("unlocklevel", 0) == i)
             {
+                winningText.text = completeTextStrings[i];
             }
             
         }
