@@ -117,14 +117,14 @@ public static class Program
         foreach (GameObject o in Engine.objects.Where(o => o.activeInHierarchy))
         {
             string line = "  " + o.name;
-            if (o.GetComponent<Image>() != null)
-                line += " fill " + o.GetComponent<Image>().fillAmount;
-            if (o.GetComponent<Slider>() != null)
-                line += " value " + o.GetComponent<Slider>().value;
-            if (o.GetComponent<Text>() != null)
-                line += " text \"" + o.GetComponent<Text>().text + "\"";
-            if (o.GetComponent<Button>() != null)
-                line += " interactable " + o.GetComponent<Button>().interactable;
+            if (o.GetComponent<Image>() is Image image)
+                line += " fill " + image.fillAmount;
+            if (o.GetComponent<Slider>() is Slider slider)
+                line += " value " + slider.value;
+            if (o.GetComponent<Text>() is Text text)
+                line += " text \"" + text.text + "\"";
+            if (o.GetComponent<Button>() is Button button)
+                line += " interactable " + button.interactable;
             Console.WriteLine(line);
         }
     }
