@@ -125,6 +125,7 @@ public class GameManagerGP : MonoBehaviour
 
 
 	private bool isFueling;
+	private bool isFailing;
 	public int GetBoost;
 	void Update()
 	{
@@ -161,13 +162,12 @@ public class GameManagerGP : MonoBehaviour
 			}
 		}
 
-		// Either condition stays true after it first fires, so PanelDelay is started again every
-		// frame until timeScale reaches 0.
-		if (fuelmage.fillAmount <= .1f && !GameCompletePanel.activeInHierarchy)
+		// PanelDelay starts once per failure; a reward or Canceladplay lets the next one start it.
+		if (fuelmage.fillAmount <= .1f && !GameCompletePanel.activeInHierarchy && !isFailing)
 		{
 			StartCoroutine(PanelDelay());
 		}
-		if (HealthSlider.value <= 0 && !GameCompletePanel.activeInHierarchy)
+		if (HealthSlider.value <= 0 && !GameCompletePanel.activeInHierarchy && !isFailing)
 		{
 			StartCoroutine(PanelDelay());
 		}
@@ -179,6 +179,7 @@ public class GameManagerGP : MonoBehaviour
 	/// </summary>
 	public IEnumerator PanelDelay()
 	{
+		isFailing = true;
 		brake.SetActive(false);
 		Gas.SetActive(false);
 		TimerObject.SetActive(false);
@@ -257,6 +258,7 @@ public class GameManagerGP : MonoBehaviour
         Time.timeScale = 1;
         HealthRewardRewardedVideo.SetActive(false);
         HealthCheckRewardedVideo = false;
+        isFailing = false;
     }
 
 
@@ -276,6 +278,7 @@ public class GameManagerGP : MonoBehaviour
         }
         TimeRewardRewardedVideo.SetActive(false);
         TimeCheckRewardedVideo = false; 
+        isFailing = false;
 
     }
 
@@ -311,6 +314,7 @@ public class GameManagerGP : MonoBehaviour
             }
             TimeRewardRewardedVideo.SetActive(false);
             TimeCheckRewardedVideo = false;
+            isFailing = false;
         }
 
         else if (HealthRewardRewardedVideo.activeInHierarchy == true)
@@ -324,6 +328,7 @@ public class GameManagerGP : MonoBehaviour
             }
             HealthRewardRewardedVideo.SetActive(false);
             HealthCheckRewardedVideo = false; 
+            isFailing = false;
         }
 
     }

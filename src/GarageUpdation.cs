@@ -152,8 +152,7 @@ public class GarageUpdation : MonoBehaviour
 	public void rightButton()
 	{
 		Asource.PlayOneShot(Aclip);
-		// There is no branch for bus 4, so the right button does nothing on the last bus even
-		// though it stays visible.
+		// There is no branch for bus 4; the right button is hidden on the last bus.
 		if (CarsArray[0].activeInHierarchy == true)
 		{
 			CarsArray[1].SetActive(true);
@@ -230,7 +229,7 @@ public class GarageUpdation : MonoBehaviour
 			CarsArray[3].SetActive(false);
 
 			LeftButton.SetActive(true);
-			RightButton.SetActive(true);
+			RightButton.SetActive(false);
 			PurchaseButtons[0].SetActive(false);
 			PurchaseButtons[1].SetActive(false);
 			PurchaseButtons[2].SetActive(false);

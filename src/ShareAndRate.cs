@@ -60,7 +60,7 @@ public class ShareAndRate : MonoBehaviour
     public void RateUs()
     {
 
-        Application.OpenURL("market://details?id=YOUR_ID");
+        Application.OpenURL("market://details?id=com.examplestudio.busgame");
 
     }
 }

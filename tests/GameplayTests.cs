@@ -76,6 +76,8 @@ public class GameplayTests : Game
         Assert.True(!Shown("Gas") && !Shown("GameFailPanel") && !Muted());
         Then("frames 76");
         Assert.True(Shown("GameFailPanel") && Muted());
+        string printed = Then("show HealthRewardRewardedVideo", "click GameManagerGP My_RewardHealth", "frames 100");
+        Assert.True(Time.timeScale == 1 && printed.Split("interstitial shown").Length == 2);
     }
 
     [Fact]

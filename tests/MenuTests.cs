@@ -60,7 +60,7 @@ public class MenuTests : Game
         string printed = Run("click GameManagerMM RateUs", "click GameManagerMM moreGames", "click ShareAndRate RateUs");
         Assert.Contains("OpenURL: https://play.google.com/store/apps/details?id=com.examplestudio.busgame", printed);
         Assert.Contains("OpenURL: https://play.google.com/store/apps/developer?id=Example+Studio", printed);
-        Assert.Contains("OpenURL: market://details?id=YOUR_ID", printed);
+        Assert.Contains("OpenURL: market://details?id=com.examplestudio.busgame", printed);
     }
 
     [Fact]
