@@ -108,7 +108,7 @@ public class GameManagerGP : MonoBehaviour
 			if (PlayerPrefs.GetInt("unlocklevel", 0) == i)
 			{
 				//Set Health Slider 
-				HealthSlider.GetComponent<Slider>().maxValue = 30;
+				HealthSlider.maxValue = 30;
 				HealthSlider.value = 30;
 				// MyTimer is the time in seconds for the fuel bar to drain from full, so a timer
 				// of 100 takes 0.01 fill off per second.
@@ -248,7 +248,7 @@ public class GameManagerGP : MonoBehaviour
     public void My_RewardHealth()
     { 
        // Refills health to the slider maximum, set to 30 in Start.
-       HealthSlider.value = HealthSlider.GetComponent<Slider>().maxValue;
+       HealthSlider.value = HealthSlider.maxValue;
 
         AudioSource[] audioSourceObjects = GameObject.FindObjectsOfType <AudioSource>(); 
         foreach (AudioSource a in audioSourceObjects)

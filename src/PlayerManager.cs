@@ -154,7 +154,7 @@ public class PlayerManager : MonoBehaviour
         Time.fixedDeltaTime = 0.02f * Time.timeScale;
         Race.SetActive(false);
         Brake.SetActive(false);
-        AudioSource[] audioSourceObjects = GameObject.FindObjectsOfType<AudioSource>() as AudioSource[];
+        AudioSource[] audioSourceObjects = GameObject.FindObjectsOfType<AudioSource>();
         foreach (AudioSource a in audioSourceObjects)
         {
             a.mute = true;
@@ -174,7 +174,7 @@ public class PlayerManager : MonoBehaviour
         Time.fixedDeltaTime = 0.02f * Time.timeScale;
         Race.SetActive(false);
         Brake.SetActive(false);
-        AudioSource[] audioSourceObjects = GameObject.FindObjectsOfType<AudioSource>() as AudioSource[];
+        AudioSource[] audioSourceObjects = GameObject.FindObjectsOfType<AudioSource>();
         foreach (AudioSource a in audioSourceObjects)
         {
             a.mute = true;

@@ -18,7 +18,7 @@ public class levelcheckpoints : MonoBehaviour
     }
     public void NextPoint()
     {
-        Destroy(Points[current].gameObject);
+        Destroy(Points[current]);
         current = current + 1;
         if (current < Points.Length)
         {

@@ -46,7 +46,7 @@ public class uperLevelChecks : MonoBehaviour
 
 
             }
-            Destroy(FirstPoint.gameObject);
+            Destroy(FirstPoint);
             SecondPoint.SetActive(true);
             IsFirstPoint = false;
             ISSecondPoint = true;
@@ -65,7 +65,7 @@ public class uperLevelChecks : MonoBehaviour
 
 
             }
-            Destroy(SecondPoint.gameObject);
+            Destroy(SecondPoint);
             ThirdPoint.SetActive(true);
             ISSecondPoint = false;
             IsThirdPoint = true;
@@ -84,7 +84,7 @@ public class uperLevelChecks : MonoBehaviour
 
 
             }
-            Destroy(ThirdPoint.gameObject);
+            Destroy(ThirdPoint);
             // Without a fourth stop, FinalPoint opens straight after the third.
             if(IsForthPointNeeded == true)
             {
@@ -108,7 +108,7 @@ public class uperLevelChecks : MonoBehaviour
 
 
             }
-            Destroy(FourthPoint.gameObject);
+            Destroy(FourthPoint);
             FinalPoint.SetActive(true);
         }
         

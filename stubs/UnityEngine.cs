@@ -51,7 +51,6 @@ namespace UnityEngine
         }
 
         public Transform transform { get; }
-        public GameObject gameObject { get { return this; } }
         public bool activeSelf { get; private set; } = true;
         public bool activeInHierarchy
         {
