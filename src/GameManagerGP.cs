@@ -321,8 +321,8 @@ public class GameManagerGP : MonoBehaviour
         {
 
             Time.timeScale = 1; 
-            AudioSource[] audioSourceObjects2 = GameObject.FindObjectsOfType<AudioSource>(); 
-            foreach (AudioSource a in audioSourceObjects2)
+            AudioSource[] audioSourceObjects = GameObject.FindObjectsOfType<AudioSource>(); 
+            foreach (AudioSource a in audioSourceObjects)
             {
                 a.mute = false;
             }

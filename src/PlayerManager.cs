@@ -90,10 +90,10 @@ public class PlayerManager : MonoBehaviour
             // passengers 2 seconds later.
             IsinParking = true;
             Invoke("PassengerIn", 2f);
-            passengerWalk[] infoArray = FindObjectsOfType(typeof(passengerWalk)) as passengerWalk[];
-            foreach (var info in infoArray)
+            passengerWalk[] walkers = FindObjectsOfType(typeof(passengerWalk)) as passengerWalk[];
+            foreach (var walker in walkers)
             {
-                info.WalkNow();
+                walker.WalkNow();
             }
         }
         
