@@ -5,17 +5,11 @@ namespace GoogleMobileAds.Api
     /// </summary>
     public enum Gender
     {
-        //
-        // Summary:
-        //     Unknown gender.
+        /// <summary>Unknown gender.</summary>
         Unknown = 0,
-        //
-        // Summary:
-        //     Male gender.
+        /// <summary>Male gender.</summary>
         Male = 1,
-        //
-        // Summary:
-        //     Female gender.
+        /// <summary>Female gender.</summary>
         Female = 2,
     }
 }

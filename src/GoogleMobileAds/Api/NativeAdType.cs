@@ -1,7 +1,7 @@
 namespace GoogleMobileAds.Api
 {
     /// <summary>
-    /// An enumeration of all types of Native Ads native ads supported.
+    /// An enumeration of all types of native ads supported.
     /// </summary>
     public enum NativeAdType
     {
