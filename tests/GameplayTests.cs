@@ -2,7 +2,7 @@ using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
 
-/// <summary>The jobs of the gameplay scene, 11 to 19 and 20, in shared/JOBS.md, and the rules beneath them.</summary>
+/// <summary>What a player does in the gameplay scene, and the rules beneath it.</summary>
 public class GameplayTests : Game
 {
     [Fact]

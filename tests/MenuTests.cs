@@ -4,7 +4,7 @@ using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
 
-/// <summary>The jobs of the main menu scene, 1 to 10 and 20, in shared/JOBS.md.</summary>
+/// <summary>What a player does in the main menu scene.</summary>
 public class MenuTests : Game
 {
     [Fact]
